@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class Rotator2 : MonoBehaviour {
+
+	public Quaternion targetRotation;
+
+	// Use this for initialization
+	void Start ()
+	{
+		targetRotation = transform.rotation;
+	}
+	
+	// Update is called once per frame
+	void FixedUpdate ()
+	{
+		// Covers 7.5% of the remaining angle each fixed step, easing toward targetRotation.
+		transform.rotation = Quaternion.Slerp(transform.rotation,targetRotation,0.075f);
+	}
+}
