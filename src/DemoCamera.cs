@@ -83,7 +83,7 @@ public class DemoCamera : MonoBehaviour
 			newRot = target.rotation;
 			
 		}
-		else if(lookMode == CameraLookMode.LookAtCurveNoRoll)
+		else if(lookMode == CameraLookMode.FollowCurveDirection)
 		{
 			// Rotation based on curve
 			var curveInfo = curve.GetBakedInfoAtDistanceInterpolated(positionOnCurve.z);
@@ -146,7 +146,7 @@ public class DemoCamera : MonoBehaviour
 			
 		}
 		
-		if(moveMode == CameraMoveMode.LockOnCurve)
+		if(moveMode == CameraMoveMode.FollowCurve)
 		{
 			var curveInfo = curve.GetBakedInfoAtDistanceInterpolated(positionOnCurve.z);
 			// x offsets along the curve's side vector and y along its up vector.
