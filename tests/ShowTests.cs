@@ -140,6 +140,7 @@ public class ShowTests
 		Assert.InRange(Vector3.Dot(sample.direction, sample.up), -0.001f, 0.001f);
 		Assert.InRange(Vector3.Dot(sample.direction, sample.side), -0.001f, 0.001f);
 		Near(Vector3.Cross(sample.up, sample.direction), sample.side);
+		Assert.True(sample.up.y > 0.9f, "up leans to the waypoints' up vectors");
 
 		Near(sample.position * 0.75f + next.position * 0.25f, curve.GetBakedInfoAtDistanceInterpolated(100.25f).position);
 		Near(curve.GetPositionAtTime(0), curve.GetBakedInfoAtDistanceInterpolated(-10).position);
