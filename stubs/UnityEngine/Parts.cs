@@ -24,7 +24,7 @@ namespace UnityEngine
 
 		internal Material Copy()
 		{
-			var copy = new Material { color = color, mainTexture = mainTexture, name = name };
+			var copy = new Material { color = color, mainTexture = mainTexture };
 			foreach (var pair in floats)
 				copy.floats[pair.Key] = pair.Value;
 			return copy;
@@ -64,11 +64,7 @@ namespace UnityEngine
 		public bool enabled = true;
 		public Material[] materials = { new Material() };
 
-		public Material material
-		{
-			get { return materials[0]; }
-			set { materials[0] = value; }
-		}
+		public Material material { get { return materials[0]; } }
 
 		internal override Component CopyTo(GameObject owner)
 		{
@@ -117,7 +113,7 @@ namespace UnityEngine
 	{
 		public bool isKinematic;
 		public float drag;
-		public Vector3 velocity;
+		internal Vector3 velocity;
 	}
 
 	public class GUITexture : Behaviour
@@ -131,7 +127,7 @@ namespace UnityEngine
 		public bool RenderToCubemap(Cubemap cubemap) { return false; }
 	}
 
-	public enum KeyCode { None = 0, Escape = 27 }
+	public enum KeyCode { Escape = 27 }
 
 	[AttributeUsage(AttributeTargets.Class)]
 	public sealed class ExecuteInEditModeAttribute : Attribute { }
