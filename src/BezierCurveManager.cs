@@ -45,18 +45,21 @@ public class Bezier
 		return step / (lengths.Length - 1);
 	}
 
-	void Locate(float time, out int segment, out float u)
+	/// <summary>
+	/// Splits time over count equal parts into the part it falls in and how far into it.
+	/// </summary>
+	static void Locate(float time, int count, out int part, out float u)
 	{
-		float s = Mathf.Clamp01(time) * (ups.Length - 1);
-		segment = Mathf.FloorToInt(s) < ups.Length - 1 ? Mathf.FloorToInt(s) : ups.Length - 2;
-		u = s - segment;
+		float s = Mathf.Clamp01(time) * count;
+		part = Mathf.FloorToInt(s) < count ? Mathf.FloorToInt(s) : count - 1;
+		u = s - part;
 	}
 
 	public Vector3 GetPointAtTime(float time)
 	{
 		int i;
 		float u;
-		Locate(time, out i, out u);
+		Locate(time, ups.Length - 1, out i, out u);
 		float v = 1 - u;
 		return points[3 * i] * (v * v * v) + points[3 * i + 1] * (3 * v * v * u) + points[3 * i + 2] * (3 * v * u * u) + points[3 * i + 3] * (u * u * u);
 	}
@@ -65,7 +68,7 @@ public class Bezier
 	{
 		int i;
 		float u;
-		Locate(time, out i, out u);
+		Locate(time, ups.Length - 1, out i, out u);
 		float v = 1 - u;
 		return ((points[3 * i + 1] - points[3 * i]) * (v * v) + (points[3 * i + 2] - points[3 * i + 1]) * (2 * u * v) + (points[3 * i + 3] - points[3 * i + 2]) * (u * u)).normalized;
 	}
@@ -77,15 +80,16 @@ public class Bezier
 	{
 		int i;
 		float u;
-		Locate(time, out i, out u);
+		Locate(time, ups.Length - 1, out i, out u);
 		return (ups[i] * (1 - u) + ups[i + 1] * u).normalized;
 	}
 
 	public float GetDistanceAtTime(float time)
 	{
-		float step = Mathf.Clamp01(time) * (lengths.Length - 1);
-		int i = Mathf.FloorToInt(step) < lengths.Length - 1 ? Mathf.FloorToInt(step) : lengths.Length - 2;
-		return lengths[i] + (lengths[i + 1] - lengths[i]) * (step - i);
+		int i;
+		float u;
+		Locate(time, lengths.Length - 1, out i, out u);
+		return lengths[i] + (lengths[i + 1] - lengths[i]) * u;
 	}
 
 	public float GetTimeAtDistance(float distance)
