@@ -124,8 +124,8 @@ public class DemoCamera : MonoBehaviour
 		if(moveMode == CameraMoveMode.MoveLocal)
 		{
 			// Update position in camera space
-			moveVelocity += transform.TransformDirection(moveAccel) * Time.fixedDeltaTime;
-			// Velocity is stored in camera space and converted each step.
+			moveVelocity += moveAccel * Time.fixedDeltaTime;
+			// Velocity and acceleration are stored in camera space and converted each step.
 			targetPos = transform.position + transform.TransformDirection(moveVelocity) * Time.fixedDeltaTime;
 			
 			// reduce accel so it doesn't go crazy

@@ -18,10 +18,14 @@ public class RealtimeCubemap : MonoBehaviour {
 				break;
 		}
 
-		// Create our camera if we didn't find one
+		// Create our camera if we didn't find one, as a child at our position so the next Awake
+		// finds it; it only renders into the cubemap, not to the screen.
 		if(_camera == null) {
 			GameObject go = new GameObject();
+			go.transform.parent = transform;
+			go.transform.localPosition = Vector3.zero;
 			_camera = go.AddComponent<Camera>();
+			_camera.enabled = false;
 		}
 	}
 

@@ -103,6 +103,15 @@ public class ShowTests
 		camera.Shake(1, 0.5f);
 		FixedSteps(2);
 		Assert.Equal(0.25f, camera.cameraShake);
+
+		// MoveLocal speeds up along the camera's own forward, here world x.
+		var turned = new GameObject("Turned").AddComponent<DemoCamera>();
+		turned.transform.rotation = Quaternion.Euler(0, 90, 0);
+		turned.moveMode = CameraMoveMode.MoveLocal;
+		turned.moveAccel = new Vector3(0, 0, 100);
+		turned.moveSmoothing = 1;
+		FixedSteps(1);
+		Near(new Vector3(0.04f, 0, 0), turned.transform.position, 0.0001f);
 	}
 
 	[Fact]
@@ -336,7 +345,9 @@ public class ShowTests
 		var twisted = new GameObject("Twisted");
 		twisted.AddComponent<MeshFilter>().mesh.vertices = new[] { new Vector3(1, 1, 0) };
 		twisted.AddComponent<GeometryTest>();
-		new GameObject("Cubemap").AddComponent<RealtimeCubemap>();
+		var cubemap = new GameObject("Cubemap");
+		cubemap.transform.position = new Vector3(5, 0, 0);
+		cubemap.AddComponent<RealtimeCubemap>();
 
 		Engine.Step(1 / 60f);
 		tower.AddComponent<TowerAnim>().StartAnimation();
@@ -349,7 +360,10 @@ public class ShowTests
 		Assert.Equal(0.96774f, dance["Take 001"].speed);
 		Assert.True(towerAnimation.isPlaying);
 		Near(new Vector3(Mathf.Cos(1), 1, Mathf.Sin(1)), twisted.GetComponent<MeshFilter>().mesh.vertices[0], 0.0001f);
-		Assert.Single(Object.FindObjectsOfType(typeof(Camera)));
+		var cubeCamera = (Camera)Assert.Single(Object.FindObjectsOfType(typeof(Camera)));
+		Assert.Same(cubemap.transform, cubeCamera.transform.parent);
+		Near(cubemap.transform.position, cubeCamera.transform.position);
+		Assert.False(cubeCamera.enabled);
 	}
 
 	[Fact]
