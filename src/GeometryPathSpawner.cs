@@ -66,14 +66,14 @@ public class GeometryPathSpawner : MonoBehaviour {
 	public void SpawnCars( float offset ) {
 		for( int i=0; i<numCars; i++ )
 		{
-			var newPath = (Transform)GameObject.Instantiate(racePrefab);
-			newPath.GetComponent<PathRacer>().curve = curve;
+			var newCar = (Transform)GameObject.Instantiate(racePrefab);
+			newCar.GetComponent<PathRacer>().curve = curve;
 			
-			newPath.GetComponent<PathRacer>().positionInTrack = GetPositionInTrack(i) + new Vector3( 0, 0, offset);
+			newCar.GetComponent<PathRacer>().positionInTrack = GetPositionInTrack(i) + new Vector3( 0, 0, offset);
 			
-			newPath.GetComponent<PathRacer>().SetTexture(i);
+			newCar.GetComponent<PathRacer>().SetTexture(i);
 			
-			racers.Add(newPath.GetComponent<PathRacer>());
+			racers.Add(newCar.GetComponent<PathRacer>());
 		}	
 	}
 	
@@ -103,7 +103,7 @@ public class GeometryPathSpawner : MonoBehaviour {
 		// Divides by zero with no racers, making the mean NaN and the result null.
 		var middlePos = cumPos/i;
 		
-		Transform lv = null;
+		Transform middleCar = null;
 		float minDist = 1000000;
 		
 		foreach( var car in racers )
@@ -113,34 +113,34 @@ public class GeometryPathSpawner : MonoBehaviour {
 			if( d < minDist )
 			{
 				minDist = d;
-				lv = car.transform;
+				middleCar = car.transform;
 			}
 		}
 		
-		return lv;
+		return middleCar;
 	}
 	
 	public Transform GetFrontCar() {
-		Transform lv = null;
+		Transform frontCar = null;
 		// Starting at 0 means a car with z at or below 0 is never picked; with none ahead, null is
 		// returned.
-		float minZ = 0;
+		float maxZ = 0;
 		
 		foreach( var car in racers )
 		{
 			var p = car.positionInTrack;
-			if( p.z > minZ )
+			if( p.z > maxZ )
 			{
-				minZ = p.z;
-				lv = car.transform;
+				maxZ = p.z;
+				frontCar = car.transform;
 			}
 		}
 		
-		return lv;	
+		return frontCar;	
 	}
 	
 	public Transform GetBackCar() {
-		Transform lv = null;
+		Transform backCar = null;
 		float minZ = 100000000;
 		
 		foreach( var car in racers )
@@ -149,11 +149,11 @@ public class GeometryPathSpawner : MonoBehaviour {
 			if( p.z < minZ )
 			{
 				minZ = p.z;
-				lv = car.transform;
+				backCar = car.transform;
 			}
 		}
 		
-		return lv;	
+		return backCar;	
 	}
 	
 	Vector3 GetPositionInTrack( int i) {
@@ -177,9 +177,9 @@ public class GeometryPathSpawner : MonoBehaviour {
 	}
 	
 	public void DestroyAll() {
-		foreach( var car in paths )
+		foreach( var path in paths )
 		{
-			Destroy(car.gameObject);
+			Destroy(path.gameObject);
 		}
 		
 		foreach( var car in racers )
