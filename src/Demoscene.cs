@@ -482,9 +482,9 @@ public class Demoscene : TimedEvents {
 			
 			// Back car is read after Skip, so its position already includes the 125 jump; only x
 			// and y are overridden to sit beside it.
-			PathRacer aheadCar = raceTrackRoadManager.GetBackCar().GetComponent<PathRacer>();
+			PathRacer backCar = raceTrackRoadManager.GetBackCar().GetComponent<PathRacer>();
 			
-			camera.positionOnCurve = aheadCar.positionInTrack;
+			camera.positionOnCurve = backCar.positionInTrack;
 			camera.positionOnCurve.x = -2.5f;
 			camera.positionOnCurve.y = 2;
 			camera.velocityOnCurve = new Vector3(0, 0, 37);
