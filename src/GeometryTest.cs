@@ -37,13 +37,13 @@ public class GeometryTest : MonoBehaviour
 
 	Vector3 DoTwist(Vector3 pos, float t)
 	{
-		float rad = Mathf.Sin(t);
+		float sinR = Mathf.Sin(t);
 		float cosR = Mathf.Cos(t);
 
 		Vector3 outPos = Vector3.zero;
 
-		outPos.x = pos.x * cosR - pos.z * rad;
-		outPos.z = pos.x * rad + pos.z * cosR;
+		outPos.x = pos.x * cosR - pos.z * sinR;
+		outPos.z = pos.x * sinR + pos.z * cosR;
 		outPos.y = pos.y;
 		
 		return outPos;
