@@ -10,8 +10,8 @@ public class RealtimeCubemap : MonoBehaviour {
 
 	void Awake() {
 		// Search for an existing camera
-		for(uint i = 0; i < transform.childCount; i ++) {
-			Transform t = transform.GetChild((int) i);
+		for(int i = 0; i < transform.childCount; i ++) {
+			Transform t = transform.GetChild(i);
 			_camera = t.GetComponent<Camera>();
 
 			if(_camera != null)
