@@ -15,8 +15,8 @@ public class garnefen_movinghead_pan : MonoBehaviour {
 	void Update () {
 	
 	  // Swings ±40 degrees; the random phase keeps heads out of step.
-	  float cossin = Mathf.Cos(Time.time+randompan) * 0.8f * 50;
-		transform.localRotation = Quaternion.Euler(0, cossin, 0);
+	  float panAngle = Mathf.Cos(Time.time+randompan) * 0.8f * 50;
+		transform.localRotation = Quaternion.Euler(0, panAngle, 0);
 
 	}
 }

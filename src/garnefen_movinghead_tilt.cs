@@ -14,8 +14,8 @@ public class garnefen_movinghead_tilt : MonoBehaviour {
 	void Update () {
 
 		// Tilts ±20 degrees; the random phase keeps heads out of step.
-		float sincos = Mathf.Sin(Time.time+randomtilt) * 1.0f * 20;
-		transform.localRotation = Quaternion.Euler(sincos, 0, 0);
+		float tiltAngle = Mathf.Sin(Time.time+randomtilt) * 1.0f * 20;
+		transform.localRotation = Quaternion.Euler(tiltAngle, 0, 0);
 	
 	}
 }
